@@ -1,0 +1,6 @@
+namespace dv
+{
+    internal class FrameInfo
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace dw
+{
+    internal class TrajectoryData
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace eq
+{
+    internal class Camera
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace u
+{
+    internal class NotifyAttribute : Attribute
+    {
+    }
+}
