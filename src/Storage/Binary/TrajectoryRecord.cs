@@ -90,15 +90,9 @@ namespace Storage.Binary
             record.maxX = br.ReadDouble();
             record.minY = br.ReadDouble();
             record.maxY = br.ReadDouble();
-            StringBuilder stringBuilder = new StringBuilder();
             // Label is 16 ASCII bytes cut at the first NUL. With no NUL, all 16 characters are
             // kept.
-            stringBuilder.Append(Encoding.ASCII.GetString(br.ReadBytes(16)).Split(new char[]
-                {
-                    '\0'
-                })[0]);
-
-            record.label = stringBuilder.ToString();
+            record.label = Encoding.ASCII.GetString(br.ReadBytes(16)).Split('\0')[0];
             record.channel = br.ReadByte();
             record.mode = br.ReadByte();
             record.stride = br.ReadUInt16();
